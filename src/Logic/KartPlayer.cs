@@ -205,8 +205,9 @@ namespace Karting.Logic
             var angle = kart.DriftAngle;
             if (Mathf.Abs(destAngle) < Mathf.Abs(angle))
             {
-                // While easing back toward a smaller angle, the stop rate replaces the drift rate.
-                dampingTime = kart.DriftStopAcceleration * velocityFactor;
+                // While easing back toward a smaller angle, the stop rate replaces the drift rate,
+                // per second like every other rate.
+                dampingTime = kart.DriftStopAcceleration * deltaTime * velocityFactor;
             }
             kart.DriftAngle = Mathf.MoveTowardsAngle(angle, destAngle, dampingTime);
         }

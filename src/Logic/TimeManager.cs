@@ -25,7 +25,7 @@ namespace Karting.Logic
 
         /// <summary>
         /// Counts only while RUNNING, so the countdown and time after win or lose are excluded. It
-        /// uses the frame TICK, not FIXED_TICK.
+        /// uses the frame TICK, not FIXED_TICK. Reaching the level's TotalTime loses the race.
         /// </summary>
         private void OnTick(GameEvent gameEvent)
         {
@@ -35,6 +35,11 @@ namespace Karting.Logic
             }
             var deltaTime = (float)gameEvent.Data;
             time += deltaTime;
+            // A TotalTime of 0, as Test scenes have, never runs out.
+            if (totalTime > 0f && time >= totalTime)
+            {
+                levelManager.Timeout();
+            }
         }
 
         public float GetTime()

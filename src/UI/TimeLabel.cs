@@ -4,6 +4,7 @@ using TMPro;
 using Karting.Util;
 using Karting.Logic;
 using Karting.Render;
+using Karting.Domain;
 
 namespace Karting.UI
 {

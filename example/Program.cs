@@ -1,0 +1,12 @@
+// The host program: it plays the part of the Unity player, which can't run here. It loads
+// "Splash", then reads the player's commands from stdin, one a line, until the end of input or quit.
+using System;
+using Karting.Example;
+using UnityEngine;
+
+KartingHost.Start("Splash");
+string line;
+while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+{
+    KartingHost.Execute(line.Trim());
+}

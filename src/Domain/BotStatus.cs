@@ -1,0 +1,7 @@
+namespace Karting.Domain
+{
+    public enum BotStatus
+    {
+        NORMAL
+    }
+}

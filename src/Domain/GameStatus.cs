@@ -1,0 +1,10 @@
+namespace Karting.Domain
+{
+    public enum GameStatus
+    {
+        COUNT_DOWN,
+        RUNNING,
+        WIN,
+        LOSE
+    }
+}

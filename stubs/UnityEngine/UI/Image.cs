@@ -1,0 +1,8 @@
+// A plain stand-in for the Unity engine: a UI element that is not drawn.
+namespace UnityEngine.UI
+{
+    public class Image : Component
+    {
+        public Sprite sprite { get; set; }
+    }
+}
