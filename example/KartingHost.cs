@@ -71,9 +71,11 @@ namespace Karting.Example
                     EngineHost.SetAxis(path, Number(last));
                     break;
                 case "drag":
-                    EngineHost.SetMouse(true, new Vector3(Number(numbers[0]), Number(numbers[1]), 0f));
+                    var from = new Vector3(Number(numbers[0]), Number(numbers[1]), 0f);
+                    var to = new Vector3(Number(numbers[2]), Number(numbers[3]), 0f);
+                    EngineHost.SetMouse(true, from);
                     EngineHost.Frame(EngineHost.FixedStep);
-                    EngineHost.SetMouse(true, new Vector3(Number(numbers[2]), Number(numbers[3]), 0f));
+                    EngineHost.SetMouse(true, to);
                     EngineHost.Frame(EngineHost.FixedStep);
                     EngineHost.SetMouse(false, Input.mousePosition);
                     break;

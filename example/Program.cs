@@ -8,5 +8,12 @@ KartingHost.Start("Splash");
 string line;
 while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 {
-    KartingHost.Execute(line.Trim());
+    try
+    {
+        KartingHost.Execute(line.Trim());
+    }
+    catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+    {
+        Console.WriteLine("cannot read : " + line);
+    }
 }
