@@ -101,10 +101,7 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
-            foreach (GameObject root in roots.ToArray())
-            {
-                DestroyNow(root);
-            }
+            UnloadScene();
             destroyQueue.Clear();
             pendingScene = null;
             fixedTime = 0;
@@ -177,13 +174,18 @@ namespace UnityEngine
 
         private static void LoadScene()
         {
+            UnloadScene();
+            SceneManager.activeScene = new Scene(pendingScene);
+            pendingScene = null;
+            SceneManager.RaiseLoaded();
+        }
+
+        private static void UnloadScene()
+        {
             foreach (GameObject root in roots.ToArray())
             {
                 DestroyNow(root);
             }
-            SceneManager.activeScene = new Scene(pendingScene);
-            pendingScene = null;
-            SceneManager.RaiseLoaded();
         }
 
         private static void DestroyNow(GameObject gameObject)

@@ -60,6 +60,7 @@ namespace UnityEngine
 
         internal static void Step(float deltaTime)
         {
+            var boxes = EngineHost.Active<BoxCollider>();
             foreach (Rigidbody body in EngineHost.Active<Rigidbody>())
             {
                 Vector3 previous = body.position;
@@ -69,7 +70,7 @@ namespace UnityEngine
                 {
                     body.rotation = Quaternion.AngleAxis(spin.magnitude * deltaTime * Mathf.Rad2Deg, spin) * body.rotation;
                 }
-                foreach (BoxCollider box in EngineHost.Active<BoxCollider>())
+                foreach (BoxCollider box in boxes)
                 {
                     Vector3 min = box.min;
                     Vector3 max = box.max;
