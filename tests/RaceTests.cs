@@ -111,16 +111,22 @@ namespace Karting.Tests
         {
             Game.Start("Level1");
             EngineHost.Run(5f);
+            // Reset and MainMenu from the pause screen: the new scene runs unpaused.
+            Game.Bean<LevelManager>().Pause();
             Game.Bean<LevelManager>().Reset();
             EngineHost.Run(0.02f);
             Assert.Equal("Level1", Game.Scene);
             Assert.Equal(GameStatus.COUNT_DOWN, Game.Bean<LevelManager>().GetStatus());
+            EngineHost.Run(4.5f);
+            Assert.Equal(GameStatus.RUNNING, Game.Bean<LevelManager>().GetStatus());
             Game.Bean<LevelManager>().Next();
             EngineHost.Run(0.02f);
             Assert.Equal("Level2", Game.Scene);
+            Game.Bean<LevelManager>().Pause();
             Game.Bean<LevelManager>().MainMenu();
             EngineHost.Run(0.02f);
             Assert.Equal("IntroMenu", Game.Scene);
+            Assert.Equal(1f, Time.timeScale);
         }
 
         [Fact]

@@ -143,6 +143,7 @@ namespace Karting.Logic
 
         public void Reset()
         {
+            Time.timeScale = 1f;
             SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().name);
         }
 
@@ -170,6 +171,7 @@ namespace Karting.Logic
 
         private void LoadScene(string name)
         {
+            Time.timeScale = 1f;
             SceneManager.LoadSceneAsync(name);
         }
     }
