@@ -143,8 +143,7 @@ namespace Karting.Logic
 
         public void Reset()
         {
-            Time.timeScale = 1f;
-            SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().name);
+            LoadScene(SceneManager.GetActiveScene().name);
         }
 
         public void Next()
