@@ -12,7 +12,7 @@ namespace Karting.UI
     /// </summary>
     public class ScreenDrag : UISupport
     {
-        private static readonly float MOVE_SCALE = 0.0222222230198979F;
+        private static readonly float MOVE_SCALE = 1f / 45f;
 
         public ScreenDrag() : base()
         {
