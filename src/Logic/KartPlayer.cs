@@ -160,10 +160,8 @@ namespace Karting.Logic
         private bool HasCollided(Rigidbody rigidbody)
         {
             Vector3 position = rigidbody.transform.position;
-            var angles = collideCheckAngles;
-            for (int i = 0; i < angles.Length; i++)
+            foreach (var angle in collideCheckAngles)
             {
-                var angle = angles[i];
                 var direction = GetDirectionFromAngle(angle, Vector3.up, rigidbody.transform.forward);
                 RaycastHit hitInfo;
                 // The return value is ignored; a miss leaves hitInfo.collider null.
