@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Karting.Domain;
 using Karting.Util;
 using UnityEngine;
@@ -298,7 +299,7 @@ namespace Karting.Logic
 
         private void CheckGroundedWheels()
         {
-            var wheels = kart.GetAttr("wheels") as System.Collections.Generic.IList<Transform>;
+            var wheels = kart.GetAttr("wheels") as IList<Transform>;
             int groundedCount = 0;
             int jumpedCount = 0;
             for (int i = 0; i < wheels.Count; i++)
