@@ -83,7 +83,7 @@ namespace Karting.UI
         /// Hides the 3D kart and the buttons before broadcasting, so the requested pane opens on a
         /// clear screen. The title stays unless hideTitle is set, as it is for the guide.
         /// </summary>
-        void ShowPane(string evnetType, bool hideTitle = false)
+        void ShowPane(string eventType, bool hideTitle = false)
         {
             Hide(scene3d);
             Hide(buttonPane);
@@ -91,7 +91,7 @@ namespace Karting.UI
             {
                 Hide(titlePane);
             }
-            GetGameEventManager().Broadcast(evnetType);
+            GetGameEventManager().Broadcast(eventType);
         }
 
         /// <summary>
